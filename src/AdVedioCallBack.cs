@@ -85,6 +85,7 @@ public class AdVedioCallBack : MonoBehaviour
 	}
 	
 	public void ShowDelayIcon(IconType type){
+		StartCoroutine("IEShowDelayIcon", type);
 	}
 	
 	public void CancelShowDelayIcon(){

@@ -5,7 +5,12 @@ using Xunit;
 
 public class Adunion4UnityTests
 {
-	private static readonly string startLog = Capture(() => { _ = Adunion4Unity.Instance; });
+	private static readonly string startLog;
+
+	static Adunion4UnityTests()
+	{
+		startLog = Capture(() => { _ = Adunion4Unity.Instance; });
+	}
 
 	private static string Capture(Action action)
 	{
@@ -23,5 +28,13 @@ public class Adunion4UnityTests
 		Assert.Same(AdVedioCallBack.Instance, GameObject.Find("AdVedioCallBack").GetComponents<AdVedioCallBack>()[0]);
 		Assert.Same(AdPayCallback.Instance, GameObject.Find("PayCallback").GetComponents<AdPayCallback>()[0]);
 		Assert.Equal(1, PlayerPrefs.GetInt("ratedGame", 0));
+	}
+
+	[Fact]
+	public void ShowDelayIconShowsTheTypesIconAfterAFrameUnlessCancelled()
+	{
+		AdVedioCallBack callBack = AdVedioCallBack.Instance;
+		Assert.Contains("UnityApiAbsent showVideoIcon: gem_icon 21", Capture(() => { callBack.ShowDelayIcon(AdVedioCallBack.IconType.gem); GameObject.RunFrame(); }));
+		Assert.DoesNotContain("showVideoIcon", Capture(() => { callBack.ShowDelayIcon(AdVedioCallBack.IconType.goldCoin); callBack.CancelShowDelayIcon(); GameObject.RunFrame(); }));
 	}
 }
