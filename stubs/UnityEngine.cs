@@ -77,7 +77,7 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 
-		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
+		public override string name { get { return gameObject.name; } }
 
 		internal object Call(string methodName, params object[] args)
 		{
