@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Adunion4Unity {
 
-	private readonly string AdndroidAdPackageName = "com.sdkUnity.UnityApiAbsent";
+	private readonly string AndroidAdClassName = "com.sdkUnity.UnityApiAbsent";
 	private readonly string UnityPlayerName = "com.unity3d.player.UnityPlayer";
 	private readonly string AndroidPayClassName = "pay.unity.UnityPayAbsent";
 
@@ -26,7 +26,7 @@ public class Adunion4Unity {
 	{
 		if (null == mAndroidAdClass)
 		{
-			mAndroidAdClass = new AndroidJavaClass(AdndroidAdPackageName);
+			mAndroidAdClass = new AndroidJavaClass(AndroidAdClassName);
 		}
 		if (null == mAndroidPayClass)
 		{
