@@ -157,7 +157,7 @@ public class Adunion4Unity {
 	}
 	public long GetFakeServerTime(){
 		System.DateTime startTime = new System.DateTime(1970, 1, 1);
-		return (long)((System.DateTime.Now - startTime).Ticks / 10000000) ;
+		return (System.DateTime.Now - startTime).Ticks / System.TimeSpan.TicksPerSecond;
 	}
 	public void SetBonusDay(){
 		PlayerPrefs.SetInt ("LastBonusTimeTicks", (int)Instance.GetFakeServerTime());
